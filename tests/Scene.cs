@@ -19,7 +19,14 @@ public abstract class Scene {
 	}
 
 	protected static void Run(float seconds) {
-		for (float t = 0f; t < seconds; t += Frame)
+		for (int i = 0; i < seconds * 60f; i++)
 			Engine.Step(Frame);
+	}
+
+	// Steps frames until the condition holds, for at most the given seconds.
+	protected static bool Until(System.Func<bool> condition, float seconds) {
+		for (int i = 0; i < seconds * 60f && !condition(); i++)
+			Engine.Step(Frame);
+		return condition();
 	}
 }
