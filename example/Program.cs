@@ -23,13 +23,18 @@ public static class Program {
 		// The trigger stands behind the player, so that the enemies' shots reach the player first.
 		Level.Stage(new Vector3(0f, 0f, -1.2f), 1f, enemies);
 
-		for (int frame = 1; !GUI.drawn.Contains(gui.GameOverDialog); frame++) {
+		// Ten minutes of game time at the most.
+		for (int frame = 1; frame <= 36000 && !GUI.drawn.Contains(gui.GameOverDialog); frame++) {
 			Engine.Step(1f / 60f);
 			if (frame % 300 == 0) {
 				Console.WriteLine($"{Time.time:F0} s: hit points {player.hitPoints:F1}, health slider {gui.GetComponent<Slider>().value:F1}, ammo {gui.GetComponent<Text>().text}");
 				foreach (AllEnemiesAI enemy in ground)
 					Console.WriteLine($"  enemy at {enemy.transform.position} {enemy.GetComponent<Animation>().playing}");
 			}
+		}
+		if (!GUI.drawn.Contains(gui.GameOverDialog)) {
+			Console.WriteLine($"{Time.time:F0} s: still playing, stopped");
+			return;
 		}
 		Console.WriteLine($"{Time.time:F0} s: game over, the dialog is up; clicking Menu");
 		int w = Screen.width / 2, h = Screen.height;

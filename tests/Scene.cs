@@ -19,9 +19,17 @@ public abstract class Scene {
 	}
 
 	protected static void Run(float seconds) {
-		for (int i = 0; i < seconds * 60f; i++)
+		for (int i = 0; i < System.Math.Round(seconds * 60f); i++)
 			Engine.Step(Frame);
 	}
+
+	protected static void Click(float x, float y) {
+		Engine.Click(x, y);
+		Engine.Step(Frame);
+	}
+
+	// The one level asked for since the run started.
+	protected static object Loaded => System.Linq.Enumerable.Single(Application.levelsAskedFor);
 
 	// Steps frames until the condition holds, for at most the given seconds.
 	protected static bool Until(System.Func<bool> condition, float seconds) {
