@@ -59,7 +59,7 @@ namespace UnityEngine
 				behaviour.Call("Start");
 			}
 
-			List<Collider> colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList();
+			List<Collider> colliders = ActiveColliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
@@ -85,9 +85,17 @@ namespace UnityEngine
 			GUI.drawn.Clear();
 			Each(behaviours, "OnGUI");
 
+			ClearInput();
+		}
+
+		static void ClearInput() {
 			Input.keysDown.Clear();
 			Input.touches = new Touch[0];
 			GUI.click = null;
+		}
+
+		internal static List<Collider> ActiveColliders() {
+			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList();
 		}
 
 		static void Each(List<MonoBehaviour> behaviours, string message) {
@@ -105,10 +113,8 @@ namespace UnityEngine
 			overlapping.Clear();
 			Time.time = Time.deltaTime = Time.timeSinceLevelLoad = 0f;
 			Time.timeScale = 1f;
-			Input.keysDown.Clear();
-			Input.touches = new Touch[0];
+			ClearInput();
 			Input.mousePosition = new Vector3(0f, 0f, 0f);
-			GUI.click = null;
 			GUI.drawn.Clear();
 			AudioListener.pause = false;
 			Application.loadedLevel = 0;

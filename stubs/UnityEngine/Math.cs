@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine's math and physics: vectors, rotations in the engine's conventions, and sphere colliders hit by rays.
-using System.Linq;
 using static System.MathF;
 
 namespace UnityEngine
@@ -151,7 +150,7 @@ namespace UnityEngine
 			hitInfo = default(RaycastHit);
 			Ray ray = new Ray(origin, direction);
 			float nearest = float.MaxValue;
-			foreach (Collider collider in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>())) {
+			foreach (Collider collider in Engine.ActiveColliders()) {
 				Vector3 offset = origin - collider.transform.position;
 				float along = Vector3.Dot(offset, ray.direction), square = along * along - Vector3.Dot(offset, offset) + collider.radius * collider.radius;
 				if (offset.magnitude <= collider.radius || square < 0f)
