@@ -108,12 +108,11 @@ public class GameGUI : MonoBehaviour {
 	private void showGameOverDialog () {
 
 		if (AddShow) {
-			
+			admob_mannager.Instance.ShowInstantiate ();
 			AddShow = false;
 		}
 		
 		Time.timeScale = 0;
-		admob_mannager.Instance.ShowInstantiate ();
 		GUI.DrawTexture (new Rect (414.621f, -30.701f, w * 1.05f, h * 1.05f), GameOverDialog);
 
 		// Top edge is .67 * .78 = .5226 of the height; Restart below uses .33 * .78 = .2574.
@@ -154,11 +153,10 @@ public class GameGUI : MonoBehaviour {
 
 
 		Time.timeScale = 0;
-		admob_mannager.Instance.ShowInstantiate ();
 		
 
 		if (AddShow) {
-			
+			admob_mannager.Instance.ShowInstantiate ();
 			AddShow = false;
 		}
 		
@@ -197,6 +195,8 @@ public class GameGUI : MonoBehaviour {
 
 			// Build index 3 goes back to scene 0 instead of advancing, and no progress is saved.
 			if(Application.loadedLevel==3){
+				GameManager.GAME_PAUSED = false;
+				Time.timeScale = 1;
 				Application.LoadLevel(0);
 			}else{
 				GameManager.GAME_PAUSED = false;

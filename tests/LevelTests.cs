@@ -80,7 +80,8 @@ public class LevelTests : Scene {
 	public void MissionCompletedSavesAndLoadsTheNextLevel() {
 		GameGUI gui = Dialog(Hud, () => { Application.loadedLevel = 1; GameManager.ENEMIES_TO_BE_KILLED = 0; });
 		Assert.Contains(gui.missoncompleted, GUI.drawn);
-		Assert.True(admob_mannager.Instance.interstitialsAsked > 0);
+		Engine.Step(Frame);
+		Assert.Equal(1, admob_mannager.Instance.interstitialsAsked);
 		Assert.Equal(0f, Time.timeScale);
 		Click(.8f * 640 + 10, .2f * 720 + 10);
 		Assert.Equal(2, Loaded);
@@ -91,6 +92,7 @@ public class LevelTests : Scene {
 		Dialog(Hud, () => { Application.loadedLevel = 3; GameManager.ENEMIES_TO_BE_KILLED = 0; });
 		Click(.8f * 640 + 10, .2f * 720 + 10);
 		Assert.Equal(0, Loaded);
+		Assert.Equal(1f, Time.timeScale);
 		Dialog(Hud, () => { Application.loadedLevel = 1; GameManager.ENEMIES_TO_BE_KILLED = 0; });
 		Click(.8f * 640 + 10, .75f * 720 * .78f + 10);
 		Assert.Equal("MainMenu", Loaded);
@@ -105,6 +107,8 @@ public class LevelTests : Scene {
 		GameGUI gui = Dialog(Hud, () => GameManager.GAME_OVER = true);
 		Assert.False(gui.GamePlayControlls.activeSelf);
 		Assert.Contains(gui.GameOverDialog, GUI.drawn);
+		Engine.Step(Frame);
+		Assert.Equal(1, admob_mannager.Instance.interstitialsAsked);
 		Click(1.2f * 640 + 10, .67f * 720 * .78f + 10);
 		Assert.Equal("MainMenu", Loaded);
 		Assert.False(GameManager.GAME_OVER);
