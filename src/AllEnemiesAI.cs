@@ -270,7 +270,7 @@ public class AllEnemiesAI : MonoBehaviour {
 				velocity = model.TransformDirection(0f, -1.2f, localSpeed);
 			}else if(!isShipHeliEnemy){
 				velocity = model.TransformDirection(0f, -1f, localSpeed);
-			}else if(!isShipHeliEnemy && !isShipHeliEnemylv4) {
+			}else if(isShipHeliEnemy && !isShipHeliEnemylv4) {
 				velocity = model.TransformDirection(0f, 0f, localSpeed);
 			}else {
 				velocity= model.TransformDirection(0f, lvjumpamount, localSpeed);
@@ -278,7 +278,7 @@ public class AllEnemiesAI : MonoBehaviour {
 		}else{
 			velocity = model.TransformDirection(0f, 0f, localSpeed);
 		}
-		objectWithAnims.GetComponent<Animation>().CrossFade("walk");
+		objectWithAnims.GetComponent<Animation>().CrossFade("Walking");
 		GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z ) + velocity * Time.deltaTime);
 
 

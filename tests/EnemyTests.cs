@@ -91,6 +91,8 @@ public class EnemyTests : Scene {
 		Engine.Step(Frame);
 		Assert.Null(enemy.transform.parent);
 		Assert.True(Until(() => enemy.model.localScale.x == 2f, 2f));
+		Run(0.2f);
+		Assert.Equal("Walking", enemy.GetComponent<Animation>().playing);
 		float y = enemy.model.position.y;
 		Assert.True(Until(() => enemy.GetComponent<Animation>().playing == "Fire_standing", 8f));
 		Assert.True(enemy.model.position.y < y - 1f);
@@ -98,6 +100,18 @@ public class EnemyTests : Scene {
 		y = enemy.model.position.y;
 		Assert.True(Until(() => Vector3.Distance(enemy.model.position, enemy.EnemyChangePosPoint.position) <= 5f, 7f));
 		Assert.Equal(y, enemy.model.position.y, 0.01f);
+
+		// A ship helicopter's enemy, other than the fourth level's, runs on level after its jump.
+		Engine.Reset();
+		enemy = Level.Enemy(new Vector3(0f, 10f, 22f), Level.Player(new Vector3(0f, 0f, -40f)).transform);
+		enemy.isHeliEnemy = enemy.isShipHeliEnemy = true;
+		enemy.lvjumpamount = 2f;
+		enemy.runPoint = enemy.jumpPoint = Level.Point(0f, 10f, 20f);
+		enemy.jumpDist = 2f;
+		enemy.afterjumpPoint = Level.Point(0f, 10f, -20f);
+		Run(1f);
+		Assert.True(enemy.model.position.z < 16f);
+		Assert.Equal(10f, enemy.model.position.y, 0.01f);
 	}
 
 	[Fact]
