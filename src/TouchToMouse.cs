@@ -9,11 +9,11 @@ public class TouchToMouse : MonoBehaviour {
 	}
 
  /// <summary>
- /// One ray per frame serves every touch; a hit fires OnMouseDown only on the frame a touch begins.
+ /// Each touch casts a ray from its own position; a hit fires OnMouseDown only on the frame that touch begins.
  /// </summary>
  void Update() {
-  Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
   foreach (Touch touch in Input.touches) {
+   Ray ray = Camera.main.ScreenPointToRay(touch.position);
    RaycastHit hit;
    if (Physics.Raycast(ray, out hit))
     

@@ -12,7 +12,7 @@ public class firstperson : MonoBehaviour {
 		// Runs only on the frame W goes down, not while it is held.
 		if (Input.GetKeyDown (KeyCode.W)) 
 			{
-			transform.position = new Vector3(speed*Time.deltaTime,speed*Time.deltaTime,speed*Time.deltaTime);
+			transform.position += new Vector3(speed*Time.deltaTime,speed*Time.deltaTime,speed*Time.deltaTime);
 			}
 	}
 }

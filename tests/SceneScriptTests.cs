@@ -51,7 +51,7 @@ public class SceneScriptTests : Scene {
 	}
 
 	[Fact]
-	public void PressingWSetsThePositionFromSpeed() {
+	public void PressingWMovesFromThePositionBySpeed() {
 		firstperson player = new GameObject("Player").AddComponent<firstperson>();
 		player.speed = 6f;
 		player.transform.position = new Vector3(5f, 5f, 5f);
@@ -59,7 +59,7 @@ public class SceneScriptTests : Scene {
 		Assert.Equal(new Vector3(5f, 5f, 5f), player.transform.position);
 		Engine.Press("w");
 		Engine.Step(Frame);
-		Assert.Equal(new Vector3(0.1f, 0.1f, 0.1f).ToString(), player.transform.position.ToString());
+		Assert.Equal(new Vector3(5.1f, 5.1f, 5.1f).ToString(), player.transform.position.ToString());
 	}
 
 	[Fact]
@@ -70,17 +70,21 @@ public class SceneScriptTests : Scene {
 		target.AddComponent<Collider>();
 		Receiver receiver = target.AddComponent<Receiver>();
 		new GameObject("Touch").AddComponent<TouchToMouse>();
-		Input.mousePosition = new Vector3(640f, 360f, 0f);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved } };
+		Vector2 center = new Vector2(640f, 360f);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = center } };
 		Engine.Step(Frame);
 		Assert.Equal(0, receiver.mouseDowns);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = center } };
 		Engine.Step(Frame);
 		Assert.Equal(1, receiver.mouseDowns);
+		// A second finger begins over the target while the first, which the mouse follows, is held elsewhere.
 		Input.mousePosition = new Vector3(100f, 100f, 0f);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+		Input.touches = new[] { new Touch { phase = TouchPhase.Stationary, position = new Vector2(100f, 100f) }, new Touch { phase = TouchPhase.Began, position = center } };
 		Engine.Step(Frame);
-		Assert.Equal(1, receiver.mouseDowns);
+		Assert.Equal(2, receiver.mouseDowns);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(100f, 100f) } };
+		Engine.Step(Frame);
+		Assert.Equal(2, receiver.mouseDowns);
 	}
 
 	[Fact]

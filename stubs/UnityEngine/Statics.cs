@@ -19,6 +19,7 @@ namespace UnityEngine
 
 	public struct Touch {
 		public TouchPhase phase;
+		public Vector2 position;
 	}
 
 	/// <summary>
