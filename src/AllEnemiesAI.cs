@@ -27,7 +27,7 @@ public class AllEnemiesAI : MonoBehaviour {
 	public GameObject muzzelFlashPosition;
 	private float timeout = 3f;
 
-	private LayerMask searchMask = (LayerMask)0;
+	private LayerMask searchMask = 0;
 
 
 	private bool isAttackAnimationStart;
@@ -86,7 +86,7 @@ public class AllEnemiesAI : MonoBehaviour {
 	void OnEnable(){
 		myTransform = transform;
 		timeout = 3f;
-		searchMask=(LayerMask)525312;
+		searchMask=525312;
 
 
 		if (objectWithAnims==null) objectWithAnims=transform;
@@ -255,7 +255,7 @@ public class AllEnemiesAI : MonoBehaviour {
 		// per frame.
 		Vector3 velocity = model.TransformDirection(0f, 0f, localSpeed);
 			objectWithAnims.GetComponent<Animation>().CrossFade("Walking");
-		GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z ) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + velocity * Time.deltaTime);
 	}
 
 	void  EnemyRunAfterJump (){
@@ -279,7 +279,7 @@ public class AllEnemiesAI : MonoBehaviour {
 			velocity = model.TransformDirection(0f, 0f, localSpeed);
 		}
 		objectWithAnims.GetComponent<Animation>().CrossFade("Walking");
-		GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z ) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + velocity * Time.deltaTime);
 
 
 	}
@@ -306,13 +306,13 @@ public class AllEnemiesAI : MonoBehaviour {
 			Vector3 velocity = model.TransformDirection(0f, -5f, 0f);
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 
-			GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z ) + velocity * Time.deltaTime);
+			GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + velocity * Time.deltaTime);
 		}
 		else {
 			Vector3 velocity = model.TransformDirection(0f, JumpAmount, 0f);
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 
-			GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z ) + velocity * Time.deltaTime);
+			GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + velocity * Time.deltaTime);
 
 		}
 	}
@@ -321,7 +321,7 @@ public class AllEnemiesAI : MonoBehaviour {
 		model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 		Vector3 velocity = model.TransformDirection(0f, 0f, localSpeed);
 			objectWithAnims.GetComponent<Animation>().CrossFade("Walking");
-		GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z ) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + velocity * Time.deltaTime);
 	}
 
 
@@ -335,7 +335,7 @@ public class AllEnemiesAI : MonoBehaviour {
 			objectWithAnims.GetComponent<Animation>().CrossFade("Climbing_ladder_up");
 		Vector3 velocity = model.TransformDirection(0f, 1.5f, 0f);
 		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
-		GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z ) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + velocity * Time.deltaTime);
 	}
 
 	void  EnemySlowWalk (){
@@ -344,7 +344,7 @@ public class AllEnemiesAI : MonoBehaviour {
 		// Moves 5 units forward and rises 0.55 units per second. The animation comes from the IDLE
 		// cross-fade in Update.
 		Vector3 velocity = model.TransformDirection(0f, 0.55f, 5f);
-		GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z ) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + velocity * Time.deltaTime);
 	}
 
 
@@ -374,9 +374,8 @@ public class AllEnemiesAI : MonoBehaviour {
 	/// </summary>
 	void EnemyRaycasting()
 	{
-		var direction = new Vector3(0.0f, 0.25f, 0.0f);
 		var forward = Camera.main.transform.position - muzzelFlashPosition.transform.position;
-		var hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		if (Physics.Raycast(muzzelFlashPosition.transform.position, forward, out hitInfo))
 		{
 			Debug.DrawLine(muzzelFlashPosition.transform.position, hitInfo.point, Color.red);
