@@ -4,9 +4,9 @@ using System;
 public class CaptureScreenShot : MonoBehaviour
 {
 	void  Update (){
-			if (UnityEngine.Input.GetKeyDown ("f9")) {
+			if (Input.GetKeyDown ("f9")) {
 				
-				System.String path="C:/screenshots/";
+				string path="C:/screenshots/";
 				// Each press gets a different name because it includes the seconds since the level
 				// loaded.
 				string 	fileName="filename"+ Time.timeSinceLevelLoad; 
